@@ -26,6 +26,7 @@ public class CheckPoint : MonoBehaviour {
 	void OnTriggerEnter (Collider other) {
 		if (other.gameObject.tag == "Player") {
 			activeCP = true;
+			LevelManager.last_CP = transform;
 			// Uses the attached AudioSource, so one must be present.
 			audio.clip = CheckPointSound;
 			audio.Play();

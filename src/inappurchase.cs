@@ -62,15 +62,6 @@ public class inappurchase : MonoBehaviour {
 		scorecount = PlayerPrefs.GetInt ("TotalScore");
 		score.text = scorecount.ToString();
 
-		// Every time this scene starts, all six guns are written as not purchased. The reads that
-		// follow therefore always give 0.
-		PlayerPrefs.SetInt ("Gun0", 0);
-		PlayerPrefs.SetInt ("Gun1", 0);
-		PlayerPrefs.SetInt ("Gun2", 0);
-		PlayerPrefs.SetInt ("Gun3", 0);
-		PlayerPrefs.SetInt ("Gun4", 0);
-		PlayerPrefs.SetInt ("Gun5", 0);
-
 		purchasedGun0 = PlayerPrefs.GetInt ("Gun0");
 		purchasedGun1 = PlayerPrefs.GetInt ("Gun1");
 		purchasedGun2 = PlayerPrefs.GetInt ("Gun2");
@@ -478,8 +469,8 @@ public class inappurchase : MonoBehaviour {
 			purchasedGun1 = PlayerPrefs.GetInt ("Gun1");
 			scorecount = PlayerPrefs.GetInt ("TotalScore");
 			score.text = scorecount.ToString();
-			buy.gameObject.SetActive (false);
-			play.gameObject.SetActive (true);
+			buy.gameObject.SetActive (true);
+			play.gameObject.SetActive (false);
 			Gun [count].SetActive (true);
 		} 
 		if (count == 3 ) {
@@ -487,8 +478,8 @@ public class inappurchase : MonoBehaviour {
 			purchasedGun2 = PlayerPrefs.GetInt ("Gun2");
 			scorecount = PlayerPrefs.GetInt ("TotalScore");
 			score.text = scorecount.ToString();
-			buy.gameObject.SetActive (false);
-			play.gameObject.SetActive (true);
+			buy.gameObject.SetActive (true);
+			play.gameObject.SetActive (false);
 			Gun [count].SetActive (true);
 		}
 		if (count == 4) { 
@@ -496,8 +487,8 @@ public class inappurchase : MonoBehaviour {
 			purchasedGun3 = PlayerPrefs.GetInt ("Gun3");
 			scorecount = PlayerPrefs.GetInt ("TotalScore");
 			score.text = scorecount.ToString();
-			buy.gameObject.SetActive (false);
-			play.gameObject.SetActive (true);
+			buy.gameObject.SetActive (true);
+			play.gameObject.SetActive (false);
 			Gun [count].SetActive (true);
 		} 
 		if (count == 5 ) {
@@ -505,8 +496,8 @@ public class inappurchase : MonoBehaviour {
 			purchasedGun4 = PlayerPrefs.GetInt ("Gun4");
 			scorecount = PlayerPrefs.GetInt ("TotalScore");
 			score.text = scorecount.ToString();
-			buy.gameObject.SetActive (false);
-			play.gameObject.SetActive (true);
+			buy.gameObject.SetActive (true);
+			play.gameObject.SetActive (false);
 			Gun [count].SetActive (true);
 		} 
 		if (count == 6 ) {
@@ -514,8 +505,8 @@ public class inappurchase : MonoBehaviour {
 			purchasedGun5 = PlayerPrefs.GetInt ("Gun5");
 			scorecount = PlayerPrefs.GetInt ("TotalScore");
 			score.text = scorecount.ToString();
-			buy.gameObject.SetActive (false);
-			play.gameObject.SetActive (true);
+			buy.gameObject.SetActive (true);
+			play.gameObject.SetActive (false);
 			Gun [count].SetActive (true);
 		} 
 	}
