@@ -14,8 +14,6 @@ public abstract class GameTest {
 
 	protected GameTest () {
 		Engine.Reset ();
-		mainmenu.instance = null;
-		LevelManager.last_CP = null;
 		LevelManager.bonuses = LevelManager.playerH = LevelManager.playerMH = LevelManager.lives = 0;
 		Scenes.Register ();
 		Console.SetOut (console);
