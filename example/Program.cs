@@ -25,7 +25,7 @@ while (!Engine.quit && (line = Console.ReadLine ()) != null) {
 			break;
 		case "touch": Find (Arg (1))?.SendMessage ("OnTriggerEnter", Find ("Player")?.GetComponent<Collider> ()); break;
 		case "wait":
-			for (float t = 0; t < float.Parse (Arg (1), CultureInfo.InvariantCulture); t += 0.1f) Engine.Step ();
+			for (float t = 0; t < float.Parse (Arg (1), CultureInfo.InvariantCulture); t += Engine.frameSeconds) Engine.Step ();
 			continue;
 		case "ad":
 			if (Enum.TryParse (Arg (1), out ShowResult result)) Advertisement.result = result;
@@ -35,7 +35,7 @@ while (!Engine.quit && (line = Console.ReadLine ()) != null) {
 		case "load": Engine.Load (Arg (1)); break;
 		default: Console.WriteLine ("unknown command " + words [0]); break;
 		}
-		Engine.Step (0.1f, held);
+		Engine.Step (Engine.frameSeconds, held);
 	} catch (Exception e) {
 		Console.WriteLine ("error: " + e.Message);
 	}

@@ -171,6 +171,7 @@ namespace UnityEngine {
 	public static class Engine {
 		public static List<GameObject> objects = new List<GameObject> ();
 		public static Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
+		public const float frameSeconds = 0.1f;
 		public static float time;
 		public static bool quit;
 		internal static KeyCode [] keys = { };
@@ -188,7 +189,7 @@ namespace UnityEngine {
 		}
 
 		/// <summary>One frame, with those keys held.</summary>
-		public static void Step (float seconds = 0.1f, params KeyCode [] held) {
+		public static void Step (float seconds = frameSeconds, params KeyCode [] held) {
 			keys = held;
 			var scripts = objects.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
 			var fresh = scripts.Where (m => !m.started).ToList ();

@@ -57,7 +57,7 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void Escape_shows_a_video_opens_the_rate_window_and_disables_the_buttons () {
 		Load ("MainMenu");
-		Engine.Step (0.1f, KeyCode.Escape);
+		Engine.Step (Engine.frameSeconds, KeyCode.Escape);
 		Assert.Contains ("ad: Unity Ads rewardedVideo", Output);
 		Assert.True (Get<Canvas> ("RateWindow").enabled);
 		foreach (var button in new [] { "PlayButton", "MoreButton", "RateButton", "ExitButton" })

@@ -111,7 +111,7 @@ public class ShopTests : GameTest {
 	[Fact]
 	public void Escape_goes_back_to_a_working_menu () {
 		OpenShop ();
-		Engine.Step (0.1f, KeyCode.Escape);
+		Engine.Step (Engine.frameSeconds, KeyCode.Escape);
 		Engine.Step ();
 		Assert.Same (Get<mainmenu> ("MainMenu"), mainmenu.instance);
 		Assert.False (Get<Canvas> ("RateWindow").enabled);
