@@ -252,10 +252,10 @@ public class mainmenu : MonoBehaviour {
 	}
 
 	void Update(){
-		if(Input.GetKey(KeyCode.Escape)){
+		if(Input.GetKeyDown(KeyCode.Escape)){
 		
-			// GetKey is true on every frame the key is held, so the window is reopened each of
-			// those frames.
+			// GetKeyDown is true only in the frame the key is pressed, so holding it opens the
+			// window once.
 			ratewind1();
 		}
 	}

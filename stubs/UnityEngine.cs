@@ -147,6 +147,7 @@ namespace UnityEngine {
 
 	public static class Input {
 		public static bool GetKey (KeyCode key) => Engine.keys.Contains (key);
+		public static bool GetKeyDown (KeyCode key) => GetKey (key) && !Engine.lastKeys.Contains (key);
 	}
 
 	public static class Application {
@@ -174,7 +175,7 @@ namespace UnityEngine {
 		public const float frameSeconds = 0.1f;
 		public static float time;
 		public static bool quit;
-		internal static KeyCode [] keys = { };
+		internal static KeyCode [] keys = { }, lastKeys = { };
 		static List<(MonoBehaviour owner, IEnumerator routine, float wake)> coroutines = new List<(MonoBehaviour, IEnumerator, float)> ();
 
 		/// <summary>Destroys the current scene's objects and builds the named one.</summary>
@@ -202,6 +203,7 @@ namespace UnityEngine {
 				Resume (c.owner, c.routine);
 			}
 			time += seconds * Time.timeScale;
+			lastKeys = keys;
 			keys = new KeyCode [0];
 		}
 
@@ -212,6 +214,7 @@ namespace UnityEngine {
 			PlayerPrefs.DeleteAll ();
 			Time.timeScale = AudioListener.volume = 1;
 			time = 0;
+			lastKeys = new KeyCode [0];
 			quit = false;
 			Advertisement.Reset ();
 		}
