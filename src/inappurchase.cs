@@ -71,8 +71,8 @@ public class inappurchase : MonoBehaviour {
 
 		score.text = scorecount.ToString();
 
-		// Needs at least six entries in Gun and StatusGun. The count 5 branch of GunNext also
-		// touches StatusGun[6].
+		// Needs at least six entries in Gun and StatusGun. The count 5 branch of GunBack and the
+		// count 6 branch of GunNext also touch StatusGun[6].
 		for (int i = 0; i <= 5; i++) {
 			Gun[i].SetActive (true);
 			StatusGun[i].SetActive (false);
@@ -557,7 +557,7 @@ public class inappurchase : MonoBehaviour {
 		BuGun.SetActive (false);
 	}
 	/// <summary>
-	/// Closes the not-enough-score screen and restores the main canvas hidden by GetSelect's else
+	/// Closes the not-enough-score screen and restores the main canvas hidden by GunSelect's else
 	/// branch.
 	/// </summary>
 	public void NO(){
