@@ -520,7 +520,7 @@ public class inappurchase : MonoBehaviour {
 	}
 
 	public void ShowAd(string zone ="rewardedVideo"){
-		var options = new ShowOptions { resultCallback = AdCallbackhanler };
+		var options = new ShowOptions { resultCallback = AdCallbackHandler };
 		// If no ad is ready, nothing is shown and no callback fires, so nothing is unlocked.
 		if (Advertisement.isReady (zone))
 		{
@@ -531,7 +531,7 @@ public class inappurchase : MonoBehaviour {
 	/// <summary>
 	/// Only Finished unlocks. Skipped and Failed both go through the locking path.
 	/// </summary>
-	void AdCallbackhanler(ShowResult result){
+	void AdCallbackHandler(ShowResult result){
 		switch (result) {
 			
 		case ShowResult.Finished:

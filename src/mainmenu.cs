@@ -227,7 +227,7 @@ public class mainmenu : MonoBehaviour {
 	}
 	
 	public void ShowAd(string zone ="rewardedVideo"){
-		var options = new ShowOptions { resultCallback = AdCallbackhanler };
+		var options = new ShowOptions { resultCallback = AdCallbackHandler };
 		if (Advertisement.isReady (zone))
 		{
 			Advertisement.Show (zone, options);
@@ -237,7 +237,7 @@ public class mainmenu : MonoBehaviour {
 	/// <summary>
 	/// Every outcome only logs. The menu's video gives no reward.
 	/// </summary>
-	void AdCallbackhanler(ShowResult result){
+	void AdCallbackHandler(ShowResult result){
 		switch (result) {
 			
 		case ShowResult.Finished:
